@@ -1,0 +1,83 @@
+using System.Threading;
+
+namespace Utility
+{
+    /// <summary>
+    /// A synchronization data structure based on Monitor.Wait() and Monitor.Pulse().
+    /// </summary>
+    public class WaitPulse
+    {
+        private readonly object _waitObject;
+        /// <summary>
+        /// Latches a pulse so one sent before a wait is not lost; read and written only under the
+        /// monitor.
+        /// </summary>
+        private bool _eventRaised;
+
+        /// <summary>
+        /// Constructor for WaitPulse
+        /// </summary>
+        public WaitPulse()
+        {
+            _waitObject = new object();
+        }
+
+        /// <summary>
+        /// Wait for pulse, infinitely if needed.
+        /// </summary>
+        public void Wait()
+        {
+            Monitor.Enter(_waitObject);
+
+            // The loop guards against spurious wakeups and wakes aimed at other waiters.
+            while (!_eventRaised)
+            {
+                Monitor.Wait(_waitObject);
+            }
+            // Consuming the flag makes each pulse release one wait.
+            _eventRaised = false;
+
+            Monitor.Exit(_waitObject);
+        }
+
+        /// <summary>
+        /// Wait for pulse, up to specified timeout (in ms). Use -1 for infinite timeout, which is equivalent to Wait().
+        /// </summary>
+        /// <param name="timeout"></param>
+        public bool Wait(int timeout)
+        {
+            bool eventRaised = true;
+
+            Monitor.Enter(_waitObject);
+
+            // A pending pulse returns true immediately without blocking.
+            if (!_eventRaised)
+            {
+                // Zero or negative waits without limit, so 0 does not mean "poll".
+                eventRaised = timeout > 0 ? Monitor.Wait(_waitObject, timeout) : Monitor.Wait(_waitObject);
+            }
+            // Cleared even on timeout, which also discards a pulse that arrives afterward only if
+            // it lands before the next wait.
+            _eventRaised = false;
+
+            Monitor.Exit(_waitObject);
+
+            return eventRaised;
+        }
+
+        /// <summary>
+        /// Releases the blocked wait instruction, if there is one.
+        /// </summary>
+        public void Pulse()
+        {
+            Monitor.Enter(_waitObject);
+
+            // The flag is set before Pulse so a waiter that wakes sees the signal.
+            _eventRaised = true;
+
+            Monitor.Pulse(_waitObject);
+
+            Monitor.Exit(_waitObject);
+        }
+    }
+}
