@@ -3,7 +3,17 @@ using System.Runtime.Serialization;
 
 namespace Utility
 {
-   
+    /// <summary>
+    /// Interface IFeatureSettings
+    /// </summary>
+    public interface IFeatureSettings
+    {
+        string FeatureId { get; set; }
+
+        Int32 FeatureVersion { get; set; }
+
+        Int32? FeatureIdExtension { get; set; }
+    }
 
     /// <summary>
     /// Class FeatureSettings

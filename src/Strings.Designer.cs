@@ -72,7 +72,7 @@ namespace Utility
         {
             get
             {
-                return ResourceManager.GetString("FullSystemInfo", resourceCulture);
+                return ResourceManager.GetString("CultureInfoSummary", resourceCulture);
             }
         }
 
@@ -127,7 +127,7 @@ namespace Utility
         {
             get
             {
-                return ResourceManager.GetString("OpenSystemInformationMenuTitle", resourceCulture);
+                return ResourceManager.GetString("False", resourceCulture);
             }
         }
 
@@ -138,7 +138,7 @@ namespace Utility
         {
             get
             {
-                return ResourceManager.GetString("True", resourceCulture);
+                return ResourceManager.GetString("FullSystemInfo", resourceCulture);
             }
         }
 
@@ -149,7 +149,106 @@ namespace Utility
         {
             get
             {
-                return ResourceManager.GetString("False", resourceCulture);
+                return ResourceManager.GetString("True", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up the empty hex string message.
+        /// </summary>
+        internal static string EmptyStringArgumentEx
+        {
+            get
+            {
+                return ResourceManager.GetString("EmptyStringArgumentEx", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up the odd-length hex string message.
+        /// </summary>
+        internal static string OddNumberOfCharsInHexStringEx
+        {
+            get
+            {
+                return ResourceManager.GetString("OddNumberOfCharsInHexStringEx", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up the non-hex pair message.
+        /// </summary>
+        internal static string HexStringToByteArrayFormatEx
+        {
+            get
+            {
+                return ResourceManager.GetString("HexStringToByteArrayFormatEx", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up the BCD padding character message.
+        /// </summary>
+        internal static string PaddingCharacterArgumentEx
+        {
+            get
+            {
+                return ResourceManager.GetString("PaddingCharacterArgumentEx", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up the too short BCD array message.
+        /// </summary>
+        internal static string InvalidArrayLengthArgumentEx
+        {
+            get
+            {
+                return ResourceManager.GetString("InvalidArrayLengthArgumentEx", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up the empty big endian array message.
+        /// </summary>
+        internal static string EmptyBytesInBigEndianArrayArgumentEx
+        {
+            get
+            {
+                return ResourceManager.GetString("EmptyBytesInBigEndianArrayArgumentEx", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up the too long big endian array message.
+        /// </summary>
+        internal static string TooManyBytesInBigEndianArrayArgumentEx
+        {
+            get
+            {
+                return ResourceManager.GetString("TooManyBytesInBigEndianArrayArgumentEx", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up the missing proxy port message.
+        /// </summary>
+        internal static string NoPortWithProxyEnabled
+        {
+            get
+            {
+                return ResourceManager.GetString("NoPortWithProxyEnabled", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up the failed assembly load format.
+        /// </summary>
+        internal static string LoadingOfAssemblyInAssemblyLoadingFailed
+        {
+            get
+            {
+                return ResourceManager.GetString("LoadingOfAssemblyInAssemblyLoadingFailed", resourceCulture);
             }
         }
     }

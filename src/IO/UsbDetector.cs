@@ -118,7 +118,7 @@ namespace Utility.IO
         private List<string> GetComPorts()
         {
             var scope = GetManagementScope(Environment.MachineName, @"\root\CIMV2");
-            var data = string.Format(@"VID_{0}&PID_{1}'", _vendorIdString, _productIdString);
+            var data = string.Format(@"{0}&{1}%'", _vendorIdString, _productIdString);
             var path = string.Concat(@"SELECT PNPDeviceID FROM Win32_SerialPort WHERE PNPDeviceID LIKE '%", data);
             var query = new ObjectQuery(path);
             var ports = new List<string>();
@@ -159,7 +159,7 @@ namespace Utility.IO
         private bool Poll()
         {
             var scope = GetManagementScope(Environment.MachineName, @"\root\CIMV2");
-            var data = string.Format(@"VID_{0}&PID_{1}'", _vendorIdString, _productIdString);
+            var data = string.Format(@"{0}&{1}%'", _vendorIdString, _productIdString);
             var path = string.Concat(@"SELECT * FROM Win32_SerialPort WHERE PNPDeviceID LIKE '%", data);
             var query = new ObjectQuery(path);
             using (var searcher = new ManagementObjectSearcher(scope, query))
@@ -181,14 +181,14 @@ namespace Utility.IO
             // null check and the call.
             var handler = UsbDeviceInserted;
             if (handler == null) return;
-            handler(this, new EventArgs());
+            handler(this, new System.EventArgs());
         }
 
         private void OnUsbDeviceRemoved()
         {
             var handler = UsbDeviceRemoved;
             if (handler == null) return;
-            handler(this, new EventArgs());
+            handler(this, new System.EventArgs());
         }
 
         /// <summary>

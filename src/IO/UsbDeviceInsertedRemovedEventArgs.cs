@@ -6,7 +6,7 @@ namespace Utility.IO
     /// Carries the device that was inserted or removed. The value is whatever the constructor
     /// received, including null.
     /// </summary>
-    public class UsbDeviceInsertedRemovedEventArgs : EventArgs
+    public class UsbDeviceInsertedRemovedEventArgs : System.EventArgs
     {
         #region Fields
 

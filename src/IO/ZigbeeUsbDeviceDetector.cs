@@ -15,6 +15,10 @@ namespace Utility.IO
     /// </summary>
     public class ZigbeeUsbDeviceDetector : UsbDeviceDetector, IZigbeeUsbDeviceDetector
     {
+        private const string Backslash = @"\";
+
+        private const string QueryStringFragmentUsedToFilteringBasedOnDeviceId = "SELECT * FROM Win32_SerialPort WHERE PNPDeviceID LIKE ";
+
         /// <summary>
         ///     Constructor for ZigbeeUsbDeviceDetector
         /// </summary>

@@ -48,7 +48,7 @@ namespace Utility.Types
                     EventHandler eventHandler = ValueChanged;
                     if (eventHandler != null)
                     {
-                        eventHandler(this, new EventArgs());
+                        eventHandler(this, new System.EventArgs());
                     }
                 }
             }

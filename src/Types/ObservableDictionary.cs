@@ -110,7 +110,7 @@ namespace Utility.Types {
     /// EventArgs carry no detail of what changed, so handlers must re-read the whole dictionary.
     /// </summary>
     private void OnDictionaryChanged() 
-      => DictionaryChanged?.Invoke(this, new EventArgs());
+      => DictionaryChanged?.Invoke(this, new System.EventArgs());
     
   }
 

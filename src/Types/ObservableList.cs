@@ -86,7 +86,7 @@ namespace Utility.Types {
     /// Every change raises the event with empty EventArgs, so handlers cannot tell which element or
     /// operation caused it.
     /// </summary>
-    void OnListChanged() => ListChanged?.Invoke(this, new EventArgs());
+    void OnListChanged() => ListChanged?.Invoke(this, new System.EventArgs());
 
   }
 }

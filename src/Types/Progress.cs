@@ -38,7 +38,7 @@ namespace Utility.Types{
     }
   }
 
-  public class ProgressEventArgs<T> : EventArgs {
+  public class ProgressEventArgs<T> : System.EventArgs {
     public ProgressEventArgs(T progress) { Progress = progress; }
 
     public T Progress { get; private set; }
