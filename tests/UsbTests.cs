@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using Utility.IO;
+using Xunit;
+
+namespace Utility.Tests
+{
+    public class UsbTests
+    {
+        [Fact]
+        public void ZigbeeDetectorFollowsItsDonglesAndTheirComPorts()
+        {
+            using (var stage = new Stage())
+            {
+                stage.AddInstance("Win32_SerialPort", @"PNPDeviceID=USB\0x010C4&0x08A2A\AB12\ttyUSB0", "Caption=CP210x USB to UART (ttyUSB0)AB12");
+                using (var detector = new ZigbeeUsbDeviceDetector(0x10C4, 0x8A2A))
+                {
+                    var inserted = new List<UsbDevice>();
+                    var removed = new List<UsbDevice>();
+                    detector.UsbDeviceInserted += (sender, e) => { lock (inserted) inserted.Add(e.UsbDevice); };
+                    detector.UsbDeviceRemoved += (sender, e) => { lock (removed) removed.Add(e.UsbDevice); };
+
+                    stage.Plug("1-2", "1234", "0001", "OTHER");
+                    stage.Plug("1-1", "10c4", "8a2a", "AB12");
+                    Assert.True(Stage.WaitFor(() => inserted.Count > 0));
+                    var dongle = Assert.IsType<ZigbeeUsbDevice>(Assert.Single(inserted));
+                    Assert.Equal("AB12", dongle.SerialNumber);
+                    Assert.True(Stage.WaitFor(() => dongle.ComPorts != null));
+                    Assert.Equal(new[] { "ttyUSB0" }, dongle.ComPorts);
+                    Assert.True(detector.IsComportInUseByUsbDevices("ttyUSB0"));
+                    Assert.Equal(new[] { "ttyUSB0" }, detector.GetListOfComPortsInUseByConnectedUsbDevices());
+                    Assert.Equal("AB12", detector.GetSerialNumberOfUsbDeviceByComPort("ttyUSB0"));
+
+                    stage.Unplug("1-1");
+                    Assert.True(Stage.WaitFor(() => removed.Count > 0));
+                    Assert.Same(dongle, Assert.Single(removed));
+                    Assert.False(detector.IsComportInUseByUsbDevices("ttyUSB0"));
+                }
+            }
+        }
+
+        [Fact]
+        public void UsbDetectorReportsItsOwnDeviceOnly()
+        {
+            using (var stage = new Stage())
+            {
+                stage.AddInstance("Win32_SerialPort", @"PNPDeviceID=USB\VID_10C4&PID_8A2A\ttyUSB1");
+                stage.AddInstance("Win32_SerialPort", @"PNPDeviceID=USB\VID_1234&PID_0001\ttyUSB2");
+                using (var detector = new UsbDetector(0x10C4, 0x8A2A))
+                {
+                    int inserted = 0, removed = 0;
+                    detector.UsbDeviceInserted += (sender, e) => inserted++;
+                    detector.UsbDeviceRemoved += (sender, e) => removed++;
+
+                    stage.Plug("2-2", "1234", "0001", "OTHER");
+                    stage.Plug("2-1", "10c4", "8a2a", "CD34");
+                    Assert.True(Stage.WaitFor(() => inserted > 0));
+                    stage.Unplug("2-2");
+                    stage.Unplug("2-1");
+                    Assert.True(Stage.WaitFor(() => removed > 0));
+                    Assert.Equal(1, inserted);
+                    Assert.Equal(1, removed);
+
+                    Assert.True(detector.IsConnected());
+                    Assert.Equal(new[] { "ttyUSB1" }, detector.GetComPortsForUsbDevice());
+                }
+                using (var absent = new UsbDetector(0x10C4, 0x0001))
+                {
+                    Assert.False(absent.IsConnected());
+                    Assert.Empty(absent.GetComPortsForUsbDevice());
+                }
+            }
+        }
+    }
+}
