@@ -11,7 +11,7 @@ namespace Utility
     /// </summary>
     public class NaturalStringComparer : IComparer<string>
     {
-        private static readonly Regex _re = new Regex(@"\d+", RegexOptions.Compiled);
+        private static readonly Regex _re = new Regex(@"(\d+)", RegexOptions.Compiled);
 
         public int Compare(string x, string y)
         {
@@ -28,8 +28,8 @@ namespace Utility
                 return left.Length < right.Length ? -1 : 1;
             }
 
-            // Split on digit runs without a capture group drops the numbers, so only the text
-            // between them is compared in the loop.
+            // The capture group keeps the digit runs among the split parts, so the numbers are
+            // compared by value in the loop.
             string[] leftParts = _re.Split(left);
             string[] rightParts = _re.Split(right);
             int count = Math.Min(leftParts.Length, rightParts.Length);
