@@ -123,7 +123,7 @@ namespace Utility
         {
             // Table indexed by mode minus 2, so slot 1 is the text for mode 3. Slots that are
             // never assigned stay null.
-            string[] Modes = new string[24];
+            string[] Modes = new string[40];
             Modes[1] = "Timed LED controller.";
             Modes[2] = "Pure Daylight";
             Modes[3] = "Pure Daylight + PIR";
@@ -145,8 +145,8 @@ namespace Utility
             if (mode < 2)
                 throw new ArgumentException("mode value must be greater than or equal 2");
 
-            // Upper limit for this table; modes 2 to 24 reach the lookup below.
-            if (mode > 24)
+            // Upper limit for this table; modes 2 to 41 reach the lookup below.
+            if (mode > 41)
                 throw new ArgumentException("mode value must be greater than or equal 2");
 
             // The offset of 2 shifts the sensor's mode number onto the table. For example, mode 4

@@ -139,8 +139,7 @@ namespace Utility
         /// <returns>mode string</returns>
         public string GetActiLumeWiredModeName(int mode)
         {
-            // Index is mode minus 2. Because of the cutoff further down, only indexes 0 to 6
-            // (modes 2 to 8) are ever read.
+            // Index is mode minus 2, so indexes 0 to 36 hold modes 2 to 38.
             string[] Modes = new string[37];
             Modes[1] = "Timed LED controller.";
             Modes[2] = "Pure Daylight";
@@ -162,9 +161,9 @@ namespace Utility
             if (mode > 114)
                 throw new ArgumentException("mode value must be greater than or equal 2");
 
-            // Every accepted mode from 9 upward returns an empty string. The entries from index 15
-            // onward are therefore never returned by this method.
-            if (mode >= 9)
+            // Accepted modes from 39 to 114 have no text and return an empty string instead of
+            // reading past the table.
+            if (mode >= 39)
                 return "";
 
             // For example, mode 5 reads Modes[3], "Pure Daylight + PIR", and mode 3 reads

@@ -112,9 +112,9 @@ namespace Utility
             if (mode > 114)
                 throw new ArgumentException("mode value must be greater than or equal 2");
 
-            // Accepted modes from 49 to 114 have no text and return an empty string instead of
+            // Accepted modes from 50 to 114 have no text and return an empty string instead of
             // reading past the table.
-            if (mode >= 49)
+            if (mode >= 50)
                 return "";
 
             // For example, mode 29 reads Modes[27], "Daylight + Pulsing PIR expire + Wireless OCC

@@ -18,6 +18,7 @@ namespace Utility
     /// <summary>
     /// Class FeatureSettings
     /// </summary>
+    [DataContract]
     public class FeatureSettings : IFeatureSettings, IEquatable<IFeatureSettings>
     {
         /// <summary>
