@@ -53,8 +53,8 @@ namespace Utility
             // A pending pulse returns true immediately without blocking.
             if (!_eventRaised)
             {
-                // Zero or negative waits without limit, so 0 does not mean "poll".
-                eventRaised = timeout > 0 ? Monitor.Wait(_waitObject, timeout) : Monitor.Wait(_waitObject);
+                // Zero returns at once; a negative timeout waits without limit.
+                eventRaised = timeout >= 0 ? Monitor.Wait(_waitObject, timeout) : Monitor.Wait(_waitObject);
             }
             // Cleared even on timeout, which also discards a pulse that arrives afterward only if
             // it lands before the next wait.
