@@ -70,5 +70,17 @@ namespace Utility.Tests
                 }
             }
         }
+
+        [Fact]
+        public void AnEqualDeviceCountsAsConnected()
+        {
+            using (var stage = new Stage())
+            using (var detector = new ZigbeeUsbDeviceDetector(0x10C4, 0x8A2A))
+            {
+                detector.AddConnectedUsbDevices(new List<UsbDevice> { new ZigbeeUsbDevice(0x10C4, 0x8A2A, "AB12", "Dongle") });
+                Assert.True(detector.IsUsbDeviceConnected(new ZigbeeUsbDevice(0x10C4, 0x8A2A, "ab12", null)));
+                Assert.False(detector.IsUsbDeviceConnected(new ZigbeeUsbDevice(0x10C4, 0x8A2A, "AB13", null)));
+            }
+        }
     }
 }

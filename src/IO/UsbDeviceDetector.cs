@@ -115,9 +115,8 @@ namespace Utility.IO
             try
             {
                 Monitor.Enter(list, ref lockTaken);
-                // == is reference equality here, so an equal but separate UsbDevice instance is
-                // reported as not connected.
-                return _listOfConnectedUsbDevices.Any(connectedUsbDevice => connectedUsbDevice == usbDevice);
+                // UsbDevice's own equality decides, so an equal but separate instance is connected too.
+                return _listOfConnectedUsbDevices.Any(connectedUsbDevice => connectedUsbDevice.Equals(usbDevice));
             }
             finally
             {
