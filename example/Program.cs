@@ -35,6 +35,9 @@ namespace Example
             Console.WriteLine("Version: {0}.{1}.{2}.{3} ({4})", version.Major, version.Minor, version.Micro, version.Update, AssemblyInfo.GetApplicationVersionFull());
             Console.WriteLine("Built: {0}", AssemblyInfo.GetBuildDateTime(Assembly.GetEntryAssembly()));
             Console.WriteLine("End of trial: {0}", AssemblyInfo.EndOfTrialPeriod());
+            Console.WriteLine("GUID: {0}", AssemblyInfo.GetGuid());
+            Console.WriteLine("Data folder: {0}", AssemblyInfo.GetApplicationDataPathWithApplicationSpecificHash());
+            Console.WriteLine("Updater: {0}, time bomb: {1}, user software key: {2}", AssemblyInfo.GetUpdaterFlag(), AssemblyInfo.GetTimeBomb(), AssemblyInfo.GetUserSoftwareKey());
             if (AssemblyInfo.GetTimeBomb() && !AssemblyInfo.WithinTrialPeriod())
             {
                 Console.WriteLine("The trial period has ended.");

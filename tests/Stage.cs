@@ -54,11 +54,11 @@ namespace Utility.Tests
         }
 
         /// <summary>
-        /// Runs the example program, built beside the tests, with standard input closed.
+        /// Runs a program built beside the tests, with standard input closed, and gives what it prints.
         /// </summary>
-        internal string RunExample(out int exitCode)
+        internal string Run(string program, out int exitCode)
         {
-            var start = new ProcessStartInfo("mono", "Example.exe")
+            var start = new ProcessStartInfo("mono", program)
             {
                 WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
                 UseShellExecute = false,

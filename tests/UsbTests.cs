@@ -82,5 +82,18 @@ namespace Utility.Tests
                 Assert.False(detector.IsUsbDeviceConnected(new ZigbeeUsbDevice(0x10C4, 0x8A2A, "AB13", null)));
             }
         }
+
+        [Fact]
+        public void DevicesAreEqualByIdsAndSerial()
+        {
+            var device = new ZigbeeUsbDevice(0x10C4, 0x8A2A, "ab12", "Dongle");
+            Assert.True(device.Equals(new ZigbeeUsbDevice(0x10C4, 0x8A2A, "AB12", "Other")));
+            Assert.True(device.Equals(new UsbDevice(0x10C4, 0x8A2A, "AB12", null)));
+            Assert.False(device.Equals(new UsbDevice(0x10C5, 0x8A2A, "AB12", null)));
+            Assert.False(device.Equals(new UsbDevice(0x10C4, 0x8A2B, "AB12", null)));
+            Assert.False(device.Equals(new UsbDevice(0x10C4, 0x8A2A, "AB13", null)));
+            Assert.Equal("0x010C4", device.VendorIdAsString);
+            Assert.Equal("0x08A2A", device.ProductIdAsString);
+        }
     }
 }
