@@ -17,7 +17,8 @@ namespace LibUsbDotNet.LudnMonoLibUsb
         private readonly string _folder;
         private readonly object _sync = new object();
         private Dictionary<string, UsbDeviceNotifyInfo> _devices;
-        private Timer _timer;
+        // Held so the polling timer lives as long as the notifier.
+        private readonly Timer _timer;
 
         internal SysfsDeviceNotifier(string folder)
         {
