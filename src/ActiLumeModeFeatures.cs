@@ -122,7 +122,7 @@ namespace Utility
         public string GetActiLumeModeName(int mode)
         {
             // Table indexed by mode minus 2, so slot 1 is the text for mode 3. Slots that are
-            // never assigned stay null.
+            // never assigned give an empty string.
             string[] Modes = new string[40];
             Modes[1] = "Timed LED controller.";
             Modes[2] = "Pure Daylight";
@@ -151,7 +151,7 @@ namespace Utility
 
             // The offset of 2 shifts the sensor's mode number onto the table. For example, mode 4
             // reads Modes[2], "Pure Daylight", and mode 7 reads Modes[5], "Cooling Down".
-            return Modes[mode - 2];
+            return Modes[mode - 2] ?? "";
         }
     }
 }

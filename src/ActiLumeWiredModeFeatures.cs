@@ -65,7 +65,7 @@ namespace Utility
         /// <summary>
         /// Dwell Time
         /// </summary>
-        public string DwellTime { get { return "BL"; } }
+        public string DwellTime { get { return "DT"; } }
 
         /// <summary>
         /// Calibrated Setpoint
@@ -168,7 +168,7 @@ namespace Utility
 
             // For example, mode 5 reads Modes[3], "Pure Daylight + PIR", and mode 3 reads
             // Modes[1], "Timed LED controller.".
-            return Modes[mode - 2];
+            return Modes[mode - 2] ?? "";
         }
     }
 }

@@ -119,7 +119,7 @@ namespace Utility
 
             // For example, mode 29 reads Modes[27], "Daylight + Pulsing PIR expire + Wireless OCC
             // Restart", and mode 45 reads Modes[43], "user defined".
-            return Modes[mode - 2];
+            return Modes[mode - 2] ?? "";
         }
     }
 }

@@ -8,8 +8,8 @@ namespace Utility
     {
         /// <summary>
         /// Built once when the type is first used. LightLevelToArcPower walks this table in the
-        /// order GetArcPowerToLightLevelDict adds entries, so that order matters as much as the
-        /// pairs themselves.
+        /// order GetArcPowerToLightLevelDict adds entries, so among entries equally near a level
+        /// the one added later wins.
         /// </summary>
         private static  readonly Dictionary<Int32, Double> _arcPowerToLightLevelDict = GetArcPowerToLightLevelDict();
 
@@ -127,21 +127,20 @@ namespace Utility
 
             Double dis = 0.0;
             // Entries come back in the order they were added, which is rising light level except
-            // for the last entry. The loop relies on that rise: once an entry is farther away than
-            // the best so far, it stops.
+            // for the first and the last entry, so every entry is weighed and the nearest wins.
             foreach (KeyValuePair<Int32, Double> kv in _arcPowerToLightLevelDict)
             {
                 // Worked example for level 22: 4 gives distance 18, so result 1. Then 21 gives
-                // distance 1, so result 2. Then 22 gives distance 0, so result 3. Then 23 gives
-                // distance 1, which is more than 0, so the loop stops and returns 3.
+                // distance 1, so result 2. Then 22 gives distance 0, so result 3. No later entry
+                // is nearer, so 3 is returned.
                 dis = Math.Abs(lightLevel - kv.Value);
                 // The comparison is strict. A later entry at the same distance replaces the
                 // earlier one, so ties go to the entry added later.
                 if (dis > distance)
                 {
-                    // If the first entry is already more than 20 away, the loop ends at once. For
-                    // level 31, entry 1 (4) is 27 away, so the result is 1.
-                    break;
+                    // An entry farther away than the best so far is skipped. For level 31, entry
+                    // 1 (4) is 27 away and skipped, and entry 37 (31) is taken.
+                    continue;
                 }
                 result = kv.Key;
                 distance = dis;
@@ -153,13 +152,13 @@ namespace Utility
         /// <summary>
         /// Maps arc power to light level. Keys are unique, and Add throws on a duplicate key, so
         /// each new pair needs a key not already used. Values rise by 1 from 21 upward in the order
-        /// added. The search in LightLevelToArcPower depends on this rise.
+        /// added.
         /// </summary>
         private static Dictionary<Int32, Double> GetArcPowerToLightLevelDict()
         {
             Dictionary<Int32, Double> dict = new Dictionary<Int32, Double>();
-            // The first entry is the only one below 20 that the search sees before the values
-            // start rising. A requested level near 1 lands on key 1.
+            // The first entry is the only one below 20 besides the last. A requested level near 1
+            // lands on key 1.
             dict.Add(1, 4.0);
             dict.Add(2, 21.0);
             dict.Add(3, 22.0);
@@ -414,8 +413,8 @@ namespace Utility
             dict.Add(263, 271);
             dict.Add(264, 272);
             dict.Add(265, 273);
-            // This entry is added last, after the rising run. The search only reaches it if no
-            // earlier entry ended the loop. ArcPowerToLightLevel(30) returns 20 from here.
+            // This entry is added last, after the rising run. LightLevelToArcPower(20) finds it
+            // here, and ArcPowerToLightLevel(30) returns 20 from here.
             dict.Add(30, 20);
 
             return dict;

@@ -33,20 +33,22 @@ namespace Utility
 
             string filename = assembly.Location;
 
-            var sha1 = System.Security.Cryptography.SHA1.Create();
-            if (sha1 != null)
+            using (var sha1 = System.Security.Cryptography.SHA1.Create())
             {
-                var bytes = System.Text.Encoding.UTF8.GetBytes(filename);
-                var computedHash = sha1.ComputeHash(bytes);
-
-                var hash = Conversion.ParseByteArrayToHexString(computedHash);
-
-                path = GetApplicationDataPath();
-                path = Path.Combine(path, hash);
-
-                if (!Directory.Exists(path))
+                if (sha1 != null)
                 {
-                    Directory.CreateDirectory(path);
+                    var bytes = System.Text.Encoding.UTF8.GetBytes(filename);
+                    var computedHash = sha1.ComputeHash(bytes);
+
+                    var hash = Conversion.ParseByteArrayToHexString(computedHash);
+
+                    path = GetApplicationDataPath();
+                    path = Path.Combine(path, hash);
+
+                    if (!Directory.Exists(path))
+                    {
+                        Directory.CreateDirectory(path);
+                    }
                 }
             }
 
@@ -306,9 +308,10 @@ namespace Utility
             {
                 using (Stream s = Assembly.GetCallingAssembly().GetManifestResourceStream(resourceName))
                 {
-                    using (FileStream fs = new FileStream(filename, FileMode.Create))
+                    // No file is made for a missing resource, so a later call can still write it.
+                    if (s != null)
                     {
-                        if (s != null)
+                        using (FileStream fs = new FileStream(filename, FileMode.Create))
                         {
                             byte[] b = new byte[s.Length];
                             int r = s.Read(b, 0, b.Length);

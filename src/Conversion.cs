@@ -111,7 +111,7 @@ namespace Utility
             // refused before formatting.
             if (paddingCharacter < '0' || paddingCharacter > '9')
             {
-                throw new ArgumentOutOfRangeException(Strings.PaddingCharacterArgumentEx, "paddingCharacter");
+                throw new ArgumentOutOfRangeException("paddingCharacter", Strings.PaddingCharacterArgumentEx);
             }
 
             // Invariant culture keeps the text to plain ASCII digits so each char parses as one
@@ -309,7 +309,7 @@ namespace Utility
             // {0x01,0x02} gives 0x0102.
             if (bigEndianBytes.Length == 0 || bigEndianBytes.Length > 4)
             {
-                throw new ArgumentOutOfRangeException(Strings.EmptyBytesInBigEndianArrayArgumentEx, Strings.TooManyBytesInBigEndianArrayArgumentEx);
+                throw new ArgumentOutOfRangeException("bigEndianBytes", bigEndianBytes.Length == 0 ? Strings.EmptyBytesInBigEndianArrayArgumentEx : Strings.TooManyBytesInBigEndianArrayArgumentEx);
             }
 
             uint value = 0;
@@ -338,7 +338,7 @@ namespace Utility
         {
             if (bigEndianBytes.Length == 0 || bigEndianBytes.Length > 2)
             {
-                throw new ArgumentOutOfRangeException(Strings.EmptyBytesInBigEndianArrayArgumentEx, Strings.TooManyBytesInBigEndianArrayArgumentEx);
+                throw new ArgumentOutOfRangeException("bigEndianBytes", bigEndianBytes.Length == 0 ? Strings.EmptyBytesInBigEndianArrayArgumentEx : Strings.TooManyBytesInBigEndianArrayArgumentEx);
             }
 
             // Two bytes at most, so the uint result always fits in a ushort without loss.
@@ -355,7 +355,7 @@ namespace Utility
         {
             if (bigEndianBytes.Length == 0 || bigEndianBytes.Length > 2)
             {
-                throw new ArgumentOutOfRangeException(Strings.EmptyBytesInBigEndianArrayArgumentEx, Strings.TooManyBytesInBigEndianArrayArgumentEx);
+                throw new ArgumentOutOfRangeException("bigEndianBytes", bigEndianBytes.Length == 0 ? Strings.EmptyBytesInBigEndianArrayArgumentEx : Strings.TooManyBytesInBigEndianArrayArgumentEx);
             }
 
             // The cast reads bit 15 as the sign, so {0xFF,0xFE} gives 65534 from ToUInt and then

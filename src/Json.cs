@@ -23,9 +23,8 @@ namespace Utility
                 // null object throws here.
                 DataContractJsonSerializer serializer = new DataContractJsonSerializer(obj.GetType());
                 serializer.WriteObject(memoryStream, obj);
-                // Bytes are decoded with the system default code page while the serializer writes
-                // UTF-8, so non-ASCII text may not round-trip.
-                string retVal = Encoding.Default.GetString(memoryStream.ToArray());
+                // The serializer writes UTF-8, so the bytes are decoded as UTF-8.
+                string retVal = Encoding.UTF8.GetString(memoryStream.ToArray());
                 return retVal;
             }
         }
@@ -38,14 +37,12 @@ namespace Utility
         /// <returns>T.</returns>
         public static T Deserialize<T>(string json)
         {
-            // T must have a public parameterless constructor; this instance only supplies the type
-            // and is then replaced.
-            T obj = System.Activator.CreateInstance<T>();
+            T obj;
             // The string is encoded as UTF-16 bytes, and the serializer detects that encoding from
             // the byte pattern.
             using (MemoryStream memoryStream = new MemoryStream(Encoding.Unicode.GetBytes(json)))
             {
-                DataContractJsonSerializer serializer = new DataContractJsonSerializer(obj.GetType());
+                DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
                 obj = (T) serializer.ReadObject(memoryStream);
                 memoryStream.Close();
                 return obj;
@@ -59,11 +56,11 @@ namespace Utility
         /// <returns>T.</returns>
         public static T Deserialize<T>(MemoryStream memoryStrm)
         {
-            T obj = System.Activator.CreateInstance<T>();
+            T obj;
             // The caller's stream is disposed here and cannot be reused after this call.
             using (memoryStrm)
             {
-                DataContractJsonSerializer serializer = new DataContractJsonSerializer(obj.GetType());
+                DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
                 obj = (T) serializer.ReadObject(memoryStrm);
                 memoryStrm.Close();
                 return obj;

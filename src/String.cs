@@ -122,15 +122,15 @@ namespace Utility
                     // existing ancestor directory.
                     DirectoryInfo di = GetDirectoryOfFullPath(fileInfo.Directory);
                     security = di.GetAccessControl(AccessControlSections.Access);
-                    rules = security.GetAccessRules(true, true, typeof(NTAccount));
-                    // A single rule granting the needed right is enough to return true. Deny rules
-                    // are not weighed against allow rules, and any rule that is not a
-                    // FileSystemAccessRule is skipped.
+                    rules = security.GetAccessRules(true, true, typeof(SecurityIdentifier));
+                    // Rules come in the order Windows weighs them, explicit deny rules first, so
+                    // the first rule for the current user that covers the needed right decides.
+                    // Any rule that is not a FileSystemAccessRule is skipped.
                     foreach (AuthorizationRule rule in rules)
                     {
                         if (EvaluateRule(rule, di, fileInfo))
                         {
-                            result = true;
+                            result = ((FileSystemAccessRule)rule).AccessControlType == AccessControlType.Allow;
                             break;
                         }
                     }
@@ -161,8 +161,7 @@ namespace Utility
                 result = false;
             }
 
-            // Exceptions other than the six caught above, such as IOException or the
-            // NullReferenceException thrown by GetDirectoryOfFullPath, reach the caller.
+            // Exceptions other than the six caught above, such as IOException, reach the caller.
             return result;
         }
 
@@ -190,13 +189,17 @@ namespace Utility
         /// <param name="rule">AuthorizationRule to evaluate.</param>
         /// <param name="di">DirectoryInfo containing rule.</param>
         /// <param name="fileInfo">FileInfo object containing filepath.</param>
-        /// <returns>Boolean representing if evaluation rules are allowed access to the directory.</returns>
+        /// <returns>Boolean representing if the rule is for the current user and covers the needed right.</returns>
         static private bool EvaluateRule(AuthorizationRule rule, DirectoryInfo di, FileInfo fileInfo)
         {
             FileSystemAccessRule fsAccessRule = rule as FileSystemAccessRule;
-            if (fsAccessRule == null)
+            using (WindowsIdentity user = WindowsIdentity.GetCurrent())
             {
-                return false;
+                // A rule for another account or a group the user is not in has no say.
+                if (fsAccessRule == null || !(fsAccessRule.IdentityReference.Equals(user.User) || user.Groups.Contains(fsAccessRule.IdentityReference)))
+                {
+                    return false;
+                }
             }
             FileSystemRights fileSystemRights = 0;
             // When the file's own directory exists, the file can be created directly, so
@@ -210,8 +213,7 @@ namespace Utility
             {
                 fileSystemRights = FileSystemRights.CreateDirectories;
             }
-            // A rights value of -1 is taken as every right granted, so the rule counts as allowing
-            // access.
+            // A rights value of -1 is taken as every right, so the rule covers the needed one.
             if ((int)fsAccessRule.FileSystemRights != -1)
             {
                 // Every bit of the needed right must be present in the rule; a partial overlap
@@ -244,7 +246,7 @@ namespace Utility
             DirectoryInfo parentDirectory = subDirectoryInfo.Parent;
             if (parentDirectory == null)
             {
-                throw new NullReferenceException("The directory at filepath " + subDirectoryInfo.FullName + " does not have a parent.");
+                throw new ArgumentException("The directory at filepath " + subDirectoryInfo.FullName + " does not have a parent.", "subDirectoryInfo");
             }
             int lengthOfPath = 0;
             // Walks up one level per pass until it reaches an existing directory. It throws when
@@ -259,7 +261,7 @@ namespace Utility
                 parentDirectory = parentDirectory.Parent;
                 if (parentDirectory == null)
                 {
-                    throw new NullReferenceException("The directory at filepath " + subDirectoryInfo.FullName + " does not have a parent.");
+                    throw new ArgumentException("The directory at filepath " + subDirectoryInfo.FullName + " does not have a parent.", "subDirectoryInfo");
                 }
             }
             return parentDirectory;

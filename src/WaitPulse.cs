@@ -53,11 +53,11 @@ namespace Utility
             // A pending pulse returns true immediately without blocking.
             if (!_eventRaised)
             {
-                // Zero returns at once; a negative timeout waits without limit.
-                eventRaised = timeout >= 0 ? Monitor.Wait(_waitObject, timeout) : Monitor.Wait(_waitObject);
+                // Zero returns at once; a negative timeout waits without limit. A pulse that lands
+                // after the timeout but before the lock is taken back still counts.
+                eventRaised = (timeout >= 0 ? Monitor.Wait(_waitObject, timeout) : Monitor.Wait(_waitObject)) || _eventRaised;
             }
-            // Cleared even on timeout, which also discards a pulse that arrives afterward only if
-            // it lands before the next wait.
+            // Cleared on return, so each pulse releases one wait.
             _eventRaised = false;
 
             Monitor.Exit(_waitObject);

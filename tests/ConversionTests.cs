@@ -60,7 +60,7 @@ namespace Utility.Tests
             Assert.Equal(-2, new byte[] { 0xFF, 0xFE }.ToShort());
 
             var e = Assert.Throws<ArgumentOutOfRangeException>(() => new byte[0].ToUInt());
-            Assert.StartsWith("The big endian byte array holds more bytes than the type can hold.", e.Message);
+            Assert.StartsWith("The big endian byte array holds no bytes.", e.Message);
             Assert.Throws<ArgumentOutOfRangeException>(() => new byte[5].ToUInt());
             Assert.Throws<ArgumentOutOfRangeException>(() => new byte[3].ToUShort());
             Assert.Throws<ArgumentOutOfRangeException>(() => new byte[3].ToShort());

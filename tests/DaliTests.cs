@@ -22,6 +22,7 @@ namespace Utility.Tests
             Assert.Throws<ArgumentException>(() => Dali.ArcPowerToLightLevel(7));
 
             Assert.Equal(3, Dali.LightLevelToArcPower(22));
+            Assert.Equal(32, Dali.LightLevelToArcPower(25));
             Assert.Equal(1, Dali.LightLevelToArcPower(0));
         }
     }

@@ -27,6 +27,8 @@ namespace Utility.Tests
             IFeatures clo = new CloFeatures();
             Assert.Equal("8H_P", clo.FeatureId);
             Assert.Equal("CLO", clo.LongName);
+            var wired = new ActiLumeWiredModeFeatures();
+            Assert.NotEqual(wired.BackgroundLevel, wired.DwellTime);
         }
 
         [Fact]
@@ -57,6 +59,7 @@ namespace Utility.Tests
             var json = Json.Serialize(settings);
             Assert.Equal("{\"featureId\":\"8H_P\",\"featureVersion\":2}", json);
             Assert.True(settings.Equals(Json.Deserialize<FeatureSettings>(json)));
+            Assert.Equal("\"Grüße\"", Json.Serialize("Grüße"));
         }
 
         [Fact]
