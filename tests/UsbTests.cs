@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using Utility.IO;
 using Xunit;
 
@@ -11,7 +12,8 @@ namespace Utility.Tests
         {
             using (var stage = new Stage())
             {
-                stage.AddInstance("Win32_SerialPort", @"PNPDeviceID=USB\0x010C4&0x08A2A\AB12\ttyUSB0", "Caption=CP210x USB to UART (ttyUSB0)AB12");
+                stage.AddInstance("Win32_SerialPort", @"PNPDeviceID=USB\0x010C4&0x08A2A\AB12\ttyUSB1", "Caption=CP210x USB to UART (ttyUSB1)AB12");
+                stage.AddInstance("Win32_SerialPort", @"PNPDeviceID=USB\0x010C4&0x08A2A\CD34\ttyUSB10", "Caption=CP210x USB to UART (ttyUSB10)CD34");
                 using (var detector = new ZigbeeUsbDeviceDetector(0x10C4, 0x8A2A))
                 {
                     var inserted = new List<UsbDevice>();
@@ -25,16 +27,31 @@ namespace Utility.Tests
                     var dongle = Assert.IsType<ZigbeeUsbDevice>(Assert.Single(inserted));
                     Assert.Equal("AB12", dongle.SerialNumber);
                     Assert.True(Stage.WaitFor(() => dongle.ComPorts != null));
-                    Assert.Equal(new[] { "ttyUSB0" }, dongle.ComPorts);
-                    Assert.True(detector.IsComportInUseByUsbDevices("ttyUSB0"));
-                    Assert.Equal(new[] { "ttyUSB0" }, detector.GetListOfComPortsInUseByConnectedUsbDevices());
-                    Assert.Equal("AB12", detector.GetSerialNumberOfUsbDeviceByComPort("ttyUSB0"));
+                    Assert.Equal(new[] { "ttyUSB1" }, dongle.ComPorts);
+                    Assert.True(detector.IsComportInUseByUsbDevices("ttyUSB1"));
+                    Assert.Equal(new[] { "ttyUSB1", "ttyUSB10" }, detector.GetListOfComPortsInUseByConnectedUsbDevices());
+                    Assert.Equal("AB12", detector.GetSerialNumberOfUsbDeviceByComPort("ttyUSB1"));
 
                     stage.Unplug("1-1");
                     Assert.True(Stage.WaitFor(() => removed.Count > 0));
                     Assert.Same(dongle, Assert.Single(removed));
-                    Assert.False(detector.IsComportInUseByUsbDevices("ttyUSB0"));
+                    Assert.False(detector.IsComportInUseByUsbDevices("ttyUSB1"));
                 }
+            }
+        }
+
+        [Fact]
+        public void ADongleIsListedWithoutPortsWhenWmiCannotBeReached()
+        {
+            using (var stage = new Stage())
+            using (var detector = new ZigbeeUsbDeviceDetector(0x10C4, 0x8A2A))
+            {
+                File.Delete(stage.Instances);
+                var dongle = new ZigbeeUsbDevice(0x10C4, 0x8A2A, "AB12", "Dongle");
+                detector.AddConnectedUsbDevices(new List<UsbDevice> { dongle });
+                Assert.False(detector.IsComportInUseByUsbDevices("ttyUSB1"));
+                Assert.True(Stage.WaitFor(() => dongle.ComPorts != null));
+                Assert.Empty(dongle.ComPorts);
             }
         }
 
@@ -92,6 +109,8 @@ namespace Utility.Tests
             Assert.False(device.Equals(new UsbDevice(0x10C5, 0x8A2A, "AB12", null)));
             Assert.False(device.Equals(new UsbDevice(0x10C4, 0x8A2B, "AB12", null)));
             Assert.False(device.Equals(new UsbDevice(0x10C4, 0x8A2A, "AB13", null)));
+            Assert.False(device.Equals(new UsbDevice(0x10C4, 0x8A2A, null, null)));
+            Assert.True(new UsbDevice(0x10C4, 0x8A2A, null, null).Equals(new UsbDevice(0x10C4, 0x8A2A, null, null)));
             Assert.Equal("0x010C4", device.VendorIdAsString);
             Assert.Equal("0x08A2A", device.ProductIdAsString);
         }

@@ -56,8 +56,9 @@ namespace Utility.IO
 
         public bool Equals(int vendorId, int productId, string serialNumber)
         {
-            // Both serial numbers must be non-null, since ToUpper is called on each.
-            return _vendorId == vendorId && _productId == productId && _serialNumber.ToUpper() == serialNumber.ToUpper();
+            // Serial numbers compare without regard to case; a missing serial number equals only
+            // another missing one.
+            return _vendorId == vendorId && _productId == productId && string.Equals(_serialNumber, serialNumber, StringComparison.CurrentCultureIgnoreCase);
         }
 
         /// <summary>

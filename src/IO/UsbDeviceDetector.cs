@@ -152,19 +152,21 @@ namespace Utility.IO
 
         public void InvokeUsbDeviceInserted(UsbDevice usbDevice)
         {
-            // Events are raised on the notifier's thread; a handler removed between the null check
-            // and the call is a race.
-            if (UsbDeviceInserted != null)
+            // Events are raised on the notifier's thread; the handler is read once, so one removed
+            // on another thread meanwhile cannot leave a null to call.
+            var handler = UsbDeviceInserted;
+            if (handler != null)
             {
-                UsbDeviceInserted(this, new UsbDeviceInsertedRemovedEventArgs(usbDevice));
+                handler(this, new UsbDeviceInsertedRemovedEventArgs(usbDevice));
             }
         }
 
         public void InvokeUsbDeviceRemoved(UsbDevice usbDevice)
         {
-            if (UsbDeviceRemoved != null)
+            var handler = UsbDeviceRemoved;
+            if (handler != null)
             {
-                UsbDeviceRemoved(this, new UsbDeviceInsertedRemovedEventArgs(usbDevice));
+                handler(this, new UsbDeviceInsertedRemovedEventArgs(usbDevice));
             }
         }
 

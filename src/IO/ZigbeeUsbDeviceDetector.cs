@@ -49,7 +49,7 @@ namespace Utility.IO
                 // match yet, so a freshly attached unit can briefly report false here.
                 return
                     (from ZigbeeUsbDevice usbDevice in ListOfConnectedUsbDevices
-                     where usbDevice.ComPorts.Contains(comPort)
+                     where usbDevice.ComPorts != null && usbDevice.ComPorts.Contains(comPort)
                      select comPort).Any();
             }
         }
@@ -76,7 +76,7 @@ namespace Utility.IO
         {
             ThrowArgumentExceptionOnNull(Constants.ComPortParameterName, comPort);
 
-            // The result stays empty when no WMI entry's PnP device id contains the port.
+            // The result stays empty when no WMI entry's PnP device id ends in the port.
             string result = string.Empty;
             ObjectQuery searchQueryObject = CreateWmiUsbDeviceSearchQueryObject();
             ManagementScope managementScope = CreateWmiManagementScopeObject(Environment.MachineName, Constants.WmiManagementPath);
@@ -85,13 +85,13 @@ namespace Utility.IO
             // property throws.
             using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(managementScope, searchQueryObject))
             {
-                // Every match overwrites the result, so when several entries contain the port
-                // text, the last one returned by WMI wins.
+                // The port is the last segment of the PnP device id, as in
+                // GetListOfComPortsOfConnectedUsbDevice, so COM1 does not match COM10.
                 foreach (ManagementObject device in searcher.Get())
                 {
                     string pnpDeviceId = device[Constants.PnpDeviceIdManagementObject].ToString();
 
-                    if (pnpDeviceId.Contains(comPort))
+                    if (pnpDeviceId.EndsWith(Constants.CommunicationPortString + comPort, StringComparison.Ordinal))
                     {
                         string deviceName = device[Constants.CaptionManagementObject].ToString();
 
@@ -140,10 +140,23 @@ namespace Utility.IO
 
                         // The WMI lookup is slow, so it runs off the lock and off the caller's
                         // thread. The device is already in the list before ComPorts is assigned.
+                        // When WMI cannot be reached the device is listed with no ports, since an
+                        // exception here would end the process.
                         ThreadPool.QueueUserWorkItem(
                             n =>
                             {
-                                zigbeeUsbDevice.ComPorts = GetListOfComPortsOfConnectedUsbDevice(zigbeeUsbDevice);
+                                try
+                                {
+                                    zigbeeUsbDevice.ComPorts = GetListOfComPortsOfConnectedUsbDevice(zigbeeUsbDevice);
+                                }
+                                catch (ManagementException)
+                                {
+                                    zigbeeUsbDevice.ComPorts = new List<string>();
+                                }
+                                catch (UnauthorizedAccessException)
+                                {
+                                    zigbeeUsbDevice.ComPorts = new List<string>();
+                                }
                             });
                     }
                 }
@@ -208,9 +221,8 @@ namespace Utility.IO
                     {
                         ZigbeeUsbDevice zigbeeUsbDevice = (ZigbeeUsbDevice)usbDevice;
 
-                        // A null stored SerialNumber would throw here, since Equals is called on
-                        // it.
-                        if (!zigbeeUsbDevice.SerialNumber.Equals(deviceNotifyEventArguments.Device.SerialNumber))
+                        // A device without a serial number matches a notice without one.
+                        if (!string.Equals(zigbeeUsbDevice.SerialNumber, deviceNotifyEventArguments.Device.SerialNumber))
                         {
                             continue;
                         }

@@ -1,7 +1,8 @@
 // Stand-in for WMI (System.Management), which is a Windows service: only the members the Utility
 // library calls. Queries of the form SELECT ... FROM Class [WHERE Property LIKE 'pattern'] are
 // answered from the text file named by the environment variable WMI_INSTANCES: one instance a
-// line, the class name, then Property=Value fields, tab-separated.
+// line, the class name, then Property=Value fields, tab-separated. When WMI_INSTANCES names a file that
+// does not exist, WMI counts as unreachable and Connect throws ManagementException.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -46,9 +47,21 @@ namespace System.Management
         public ConnectionOptions Options { get; set; }
 
         /// <summary>
-        /// Only the local instance file is served, so there is nothing to connect to.
+        /// Only the local instance file is served, so connecting only checks that it is there.
         /// </summary>
         public void Connect()
+        {
+            var file = Environment.GetEnvironmentVariable("WMI_INSTANCES");
+            if (!string.IsNullOrEmpty(file) && !File.Exists(file))
+            {
+                throw new ManagementException("WMI is not reachable: " + file + " does not exist.");
+            }
+        }
+    }
+
+    public class ManagementException : SystemException
+    {
+        public ManagementException(string message) : base(message)
         {
         }
     }
