@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using LibUsbDotNet.DeviceNotify;
 
 namespace Utility.IO
@@ -64,8 +63,7 @@ namespace Utility.IO
         {
             get
             {
-                ushort vendorId = _vendorId;
-                return string.Format("0x{0}", vendorId.ToString("X5"));
+                return string.Format("0x{0}", _vendorId.ToString("X5"));
             }
         }
 
@@ -73,8 +71,7 @@ namespace Utility.IO
         {
             get
             {
-                ushort productId = _productId;
-                return string.Format("0x{0}", productId.ToString("X5"));
+                return string.Format("0x{0}", _productId.ToString("X5"));
             }
         }
 
@@ -109,18 +106,11 @@ namespace Utility.IO
 
         public bool IsUsbDeviceConnected(UsbDevice usbDevice)
         {
-            ThrowArgumentExceptionOnNull("usbDevice", usbDevice);
-            List<UsbDevice> list = _listOfConnectedUsbDevices;
-            bool lockTaken = false;
-            try
+            ThrowArgumentExceptionOnNull(Constants.UsbDeviceParameterName, usbDevice);
+            lock (_listOfConnectedUsbDevices)
             {
-                Monitor.Enter(list, ref lockTaken);
                 // UsbDevice's own equality decides, so an equal but separate instance is connected too.
                 return _listOfConnectedUsbDevices.Any(connectedUsbDevice => connectedUsbDevice.Equals(usbDevice));
-            }
-            finally
-            {
-                if (lockTaken) Monitor.Exit(list);
             }
         }
 
@@ -130,11 +120,8 @@ namespace Utility.IO
         /// </summary>
         public virtual void AddConnectedUsbDevices(List<UsbDevice> listOfUsbDevices)
         {
-            List<UsbDevice> list = _listOfConnectedUsbDevices;
-            bool lockTaken = false;
-            try
+            lock (_listOfConnectedUsbDevices)
             {
-                Monitor.Enter(list, ref lockTaken);
                 foreach (UsbDevice usbDevice in listOfUsbDevices)
                 {
                     // Runs while the list lock is held; the derived check can rely on it.
@@ -143,10 +130,6 @@ namespace Utility.IO
                         _listOfConnectedUsbDevices.Add(usbDevice);
                     }
                 }
-            }
-            finally
-            {
-                if (lockTaken) Monitor.Exit(list);
             }
         }
 
