@@ -118,47 +118,45 @@ namespace Utility.IO
         {
             List<UsbDevice> usbDevices = ListOfConnectedUsbDevices;
 
+            // Both the duplicate check and the Add happen under one lock, so two concurrent
+            // arrivals of the same device cannot both be added.
+            lock (usbDevices)
             {
-                // Both the duplicate check and the Add happen under one lock, so two concurrent
-                // arrivals of the same device cannot both be added.
-                lock (usbDevices)
+                foreach (UsbDevice usbDevice in listOfUsbDevices)
                 {
-                    foreach (UsbDevice usbDevice in listOfUsbDevices)
+                    // The cast throws InvalidCastException if a caller passes a UsbDevice that
+                    // is not a ZigbeeUsbDevice.
+                    ZigbeeUsbDevice zigbeeUsbDevice = (ZigbeeUsbDevice)usbDevice;
+
+                    // Duplicates are skipped silently, so reporting the same device twice is
+                    // harmless.
+                    if (UsbDeviceExistsInListOfConnectedUsbDevices(zigbeeUsbDevice))
                     {
-                        // The cast throws InvalidCastException if a caller passes a UsbDevice that
-                        // is not a ZigbeeUsbDevice.
-                        ZigbeeUsbDevice zigbeeUsbDevice = (ZigbeeUsbDevice)usbDevice;
-
-                        // Duplicates are skipped silently, so reporting the same device twice is
-                        // harmless.
-                        if (UsbDeviceExistsInListOfConnectedUsbDevices(zigbeeUsbDevice))
-                        {
-                            continue;
-                        }
-
-                        ListOfConnectedUsbDevices.Add(zigbeeUsbDevice);
-
-                        // The WMI lookup is slow, so it runs off the lock and off the caller's
-                        // thread. The device is already in the list before ComPorts is assigned.
-                        // When WMI cannot be reached the device is listed with no ports, since an
-                        // exception here would end the process.
-                        ThreadPool.QueueUserWorkItem(
-                            n =>
-                            {
-                                try
-                                {
-                                    zigbeeUsbDevice.ComPorts = GetListOfComPortsOfConnectedUsbDevice(zigbeeUsbDevice);
-                                }
-                                catch (ManagementException)
-                                {
-                                    zigbeeUsbDevice.ComPorts = new List<string>();
-                                }
-                                catch (UnauthorizedAccessException)
-                                {
-                                    zigbeeUsbDevice.ComPorts = new List<string>();
-                                }
-                            });
+                        continue;
                     }
+
+                    ListOfConnectedUsbDevices.Add(zigbeeUsbDevice);
+
+                    // The WMI lookup is slow, so it runs off the lock and off the caller's
+                    // thread. The device is already in the list before ComPorts is assigned.
+                    // When WMI cannot be reached the device is listed with no ports, since an
+                    // exception here would end the process.
+                    ThreadPool.QueueUserWorkItem(
+                        n =>
+                        {
+                            try
+                            {
+                                zigbeeUsbDevice.ComPorts = GetListOfComPortsOfConnectedUsbDevice(zigbeeUsbDevice);
+                            }
+                            catch (ManagementException)
+                            {
+                                zigbeeUsbDevice.ComPorts = new List<string>();
+                            }
+                            catch (UnauthorizedAccessException)
+                            {
+                                zigbeeUsbDevice.ComPorts = new List<string>();
+                            }
+                        });
                 }
             }
         }
@@ -213,27 +211,25 @@ namespace Utility.IO
 
             List<UsbDevice> usbDevices = ListOfConnectedUsbDevices;
 
+            // Removal is matched by serial number only, not by vendor or product id.
+            lock (usbDevices)
             {
-                // Removal is matched by serial number only, not by vendor or product id.
-                lock (usbDevices)
+                foreach (UsbDevice usbDevice in ListOfConnectedUsbDevices)
                 {
-                    foreach (UsbDevice usbDevice in ListOfConnectedUsbDevices)
+                    ZigbeeUsbDevice zigbeeUsbDevice = (ZigbeeUsbDevice)usbDevice;
+
+                    // A device without a serial number matches a notice without one.
+                    if (!string.Equals(zigbeeUsbDevice.SerialNumber, deviceNotifyEventArguments.Device.SerialNumber))
                     {
-                        ZigbeeUsbDevice zigbeeUsbDevice = (ZigbeeUsbDevice)usbDevice;
-
-                        // A device without a serial number matches a notice without one.
-                        if (!string.Equals(zigbeeUsbDevice.SerialNumber, deviceNotifyEventArguments.Device.SerialNumber))
-                        {
-                            continue;
-                        }
-
-                        // Changing the list inside foreach is safe only because the method returns
-                        // right after, before the enumerator moves on. Only the first device with
-                        // a matching serial is removed.
-                        ListOfConnectedUsbDevices.Remove(zigbeeUsbDevice);
-
-                        return zigbeeUsbDevice;
+                        continue;
                     }
+
+                    // Changing the list inside foreach is safe only because the method returns
+                    // right after, before the enumerator moves on. Only the first device with
+                    // a matching serial is removed.
+                    ListOfConnectedUsbDevices.Remove(zigbeeUsbDevice);
+
+                    return zigbeeUsbDevice;
                 }
             }
 
