@@ -117,7 +117,7 @@ namespace Utility.IO
         /// </summary>
         private List<string> GetComPorts()
         {
-            var scope = GetManagementScope(Environment.MachineName, @"\root\CIMV2");
+            var scope = GetManagementScope(Environment.MachineName, Constants.WmiManagementPath);
             var data = string.Format(@"{0}&{1}%'", _vendorIdString, _productIdString);
             var path = string.Concat(@"SELECT PNPDeviceID FROM Win32_SerialPort WHERE PNPDeviceID LIKE '%", data);
             var query = new ObjectQuery(path);
@@ -126,12 +126,12 @@ namespace Utility.IO
             {
                 foreach (ManagementObject o in searcher.Get())
                 {
-                    var deviceId = o["PNPDeviceID"].ToString();
+                    var deviceId = o[Constants.PnpDeviceIdManagementObject].ToString();
                     // IDs without a backslash are skipped. For the rest, only the text after the
                     // last backslash is kept, with any "&MI_02" removed.
-                    if (deviceId.Contains(@"\"))
+                    if (deviceId.Contains(Constants.CommunicationPortString))
                     {
-                        deviceId = deviceId.Substring(deviceId.LastIndexOf(@"\", StringComparison.Ordinal) + 1);
+                        deviceId = deviceId.Substring(deviceId.LastIndexOf(Constants.CommunicationPortString, StringComparison.Ordinal) + 1);
                         deviceId = deviceId.Replace("&MI_02", string.Empty);
                         ports.Add(deviceId);
                     }
@@ -158,15 +158,15 @@ namespace Utility.IO
         /// </summary>
         private bool Poll()
         {
-            var scope = GetManagementScope(Environment.MachineName, @"\root\CIMV2");
+            var scope = GetManagementScope(Environment.MachineName, Constants.WmiManagementPath);
             var data = string.Format(@"{0}&{1}%'", _vendorIdString, _productIdString);
             var path = string.Concat(@"SELECT * FROM Win32_SerialPort WHERE PNPDeviceID LIKE '%", data);
             var query = new ObjectQuery(path);
             using (var searcher = new ManagementObjectSearcher(scope, query))
             {
-                using (var managmentObjects = searcher.Get())
+                using (var managementObjects = searcher.Get())
                 {
-                    if (managmentObjects.Count > 0)
+                    if (managementObjects.Count > 0)
                     {
                         return true;
                     }
