@@ -21,9 +21,9 @@ namespace Utility.Types {
     /// <summary> Returns the proceeding queue item without modifying the queue </summary>
     public TItem Peek() {
       var nextSubQueue = _queue.Peek();       // Grab, but don't Dequeue
-      var nextmmTarget = nextSubQueue.Value;  // Selecting the Queue<TItem>
+      var nextItems = nextSubQueue.Value;     // Selecting the Queue<TItem>
 
-      return nextmmTarget.Peek();             // Peek the proceeding item
+      return nextItems.Peek();                // Peek the proceeding item
     }
 
 
@@ -68,13 +68,13 @@ namespace Utility.Types {
       // IsEmpty first.
       var nextSubQueue =_queue.Peek();        // Grab, but don't Dequeue
       var subQueueTag = nextSubQueue.Key;     // Selecting the KVP's key (TTag)
-      var nextmmTarget = nextSubQueue.Value;  // Selecting the Queue<TItem>
+      var nextItems = nextSubQueue.Value;     // Selecting the Queue<TItem>
 
-      var nextBatch = nextmmTarget.Dequeue(); // Dequeue the next item
+      var nextBatch = nextItems.Dequeue();    // Dequeue the next item
 
       // The drained sub-queue is removed before the event is raised, so handlers already see it
       // gone. Example: tag A holding two items raises the event on the second Dequeue only.
-      if (nextmmTarget.Any() is false) {      // If the subqueue is empty,
+      if (nextItems.Any() is false) {         // If the subqueue is empty,
         _queue.Dequeue();                     // Dequeue the entire sub queue
         OnSubQueueEmpty(subQueueTag);         // and fire the current event
       }
