@@ -25,10 +25,10 @@ namespace Utility.Types{
 
     public event EventHandler<ProgressEventArgs<T>> ProgressChanged;
 
-    public void Report(T progress) => report(progress);
+    public void Report(T progress) => OnReport(progress);
 
     private void 
-    report(T progress) {
+    OnReport(T progress) {
       // The handler runs synchronously on the reporting thread before the event is raised, unlike
       // System.Progress, which posts to a captured context.
       if (_progressHandler != null) _progressHandler(progress);
