@@ -58,10 +58,10 @@ namespace Utility
         /// <returns>Boolean if its a Proper Number</returns>
         public static bool CouldBeProperConfigurationCode(this string stringToCheck)
         {
-            // Besides letters and digits, this allows space (32), underscore (95) and '@' (64).
+            // Besides letters and digits, this allows space, underscore and '@'.
             return IsProperString(stringToCheck) && 
                 stringToCheck.All(c => char.IsLetterOrDigit(c) || 
-                c == 32 || c == 95 || c == 64);
+                c == ' ' || c == '_' || c == '@');
         }
 
         /// <summary>
