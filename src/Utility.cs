@@ -217,8 +217,8 @@ namespace Utility
 
 			try
 			{
-				// timeout is in seconds; MyWebClient expects milliseconds, so 10 becomes 10000.
-				using (var client = new MyWebClient(timeout*1000))
+				// timeout is in seconds; TimeoutWebClient expects milliseconds, so 10 becomes 10000.
+				using (var client = new TimeoutWebClient(timeout*1000))
 				{
 					if (proxyEnabled)
 					{
@@ -241,11 +241,11 @@ namespace Utility
 		}
 	}
 
-	class MyWebClient : WebClient
+	class TimeoutWebClient : WebClient
     {
 		private readonly int _timeout;
 
-        internal MyWebClient(int timeout)
+        internal TimeoutWebClient(int timeout)
         {
 			_timeout = timeout;
         }
