@@ -24,8 +24,7 @@ namespace Utility
                 DataContractJsonSerializer serializer = new DataContractJsonSerializer(obj.GetType());
                 serializer.WriteObject(memoryStream, obj);
                 // The serializer writes UTF-8, so the bytes are decoded as UTF-8.
-                string retVal = Encoding.UTF8.GetString(memoryStream.ToArray());
-                return retVal;
+                return Encoding.UTF8.GetString(memoryStream.ToArray());
             }
         }
 
