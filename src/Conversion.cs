@@ -320,9 +320,7 @@ namespace Utility
             {
                 var byteValue = bigEndianBytes[i];
 
-                // With at most 4 bytes the shift is never above 24, so the 0x1F mask leaves it as
-                // it is.
-                value += (uint)byteValue << (shift & 0x1F);
+                value += (uint)byteValue << shift;
             }
 
             return value;

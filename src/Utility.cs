@@ -201,7 +201,7 @@ namespace Utility
         /// Only the low five bits of position are used; positions 8 to 31 always yield false for a
         /// byte.
         /// </summary>
-        public static bool IsBitSet(int position, byte b) => ((b & (0x0001 << (position & 0x1F))) > 0x0000);
+        public static bool IsBitSet(int position, byte b) => ((b & (0x0001 << position)) > 0x0000);
 	}
 
 	public static class Connectivity
